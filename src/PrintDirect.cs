@@ -10,10 +10,10 @@ namespace SELDAREX
         /// StartPage, Write, EndPage, EndDoc, then Close.
         /// </summary>
         [DllImport("winspool.drv", EntryPoint = "OpenPrinter", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.StdCall)]
-        public static extern long OpenPrinter(string pPrinterName, ref IntPtr phPrinter, int pDefault);
+        public static extern int OpenPrinter(string pPrinterName, ref IntPtr phPrinter, int pDefault);
 
         [DllImport("winspool.drv", EntryPoint = "StartDocPrinter", CharSet = CharSet.Unicode, CallingConvention = CallingConvention.StdCall)]
-        public static extern long StartDocPrinter(IntPtr hPrinter, Int32 Level, ref DOCINFO pDocInfo);
+        public static extern int StartDocPrinter(IntPtr hPrinter, Int32 Level, ref DOCINFO pDocInfo);
 
         [DllImport("winspool.drv", EntryPoint = "StartPagePrinter", ExactSpelling = true, CharSet = CharSet.Unicode, CallingConvention = CallingConvention.StdCall)]
         public static extern long StartPagePrinter(IntPtr hPrinter);
@@ -23,13 +23,13 @@ namespace SELDAREX
         /// bytes, not the characters.
         /// </summary>
         [DllImport("winspool.drv", EntryPoint = "WritePrinter", ExactSpelling = true, CharSet = CharSet.Ansi, CallingConvention = CallingConvention.StdCall)]
-        public static extern long WritePrinter(IntPtr hPrinter, String data, int buf, ref int pcWritten);
+        public static extern int WritePrinter(IntPtr hPrinter, String data, int buf, ref int pcWritten);
 
         [DllImport("winspool.drv", EntryPoint = "EndPagePrinter", ExactSpelling = true, CharSet = CharSet.Unicode, CallingConvention = CallingConvention.StdCall)]
         public static extern long EndPagePrinter(IntPtr hPrinter);
 
         [DllImport("winspool.drv", EntryPoint = "EndDocPrinter", ExactSpelling = true, CharSet = CharSet.Unicode, CallingConvention = CallingConvention.StdCall)]
-        public static extern long EndDocPrinter(IntPtr hPrinter);
+        public static extern int EndDocPrinter(IntPtr hPrinter);
 
         [DllImport("winspool.drv", EntryPoint = "ClosePrinter", ExactSpelling = true, CharSet = CharSet.Unicode, CallingConvention = CallingConvention.StdCall)]
         public static extern long ClosePrinter(IntPtr hPrinter);

@@ -22,7 +22,7 @@ static char *utf8(char16_t *s, char *out)
     return out;
 }
 
-long OpenPrinter(char16_t *pPrinterName, Printer **phPrinter, int pDefault)
+int OpenPrinter(char16_t *pPrinterName, Printer **phPrinter, int pDefault)
 {
     struct stat st;
     *phPrinter = calloc(1, sizeof(Printer));
@@ -31,7 +31,7 @@ long OpenPrinter(char16_t *pPrinterName, Printer **phPrinter, int pDefault)
     return 0;
 }
 
-long StartDocPrinter(Printer *p, int Level, DOCINFO *info)
+int StartDocPrinter(Printer *p, int Level, DOCINFO *info)
 {
     char file[4096], name[4096];
     if (info->pOutputFile) utf8(info->pOutputFile, file);
@@ -40,11 +40,11 @@ long StartDocPrinter(Printer *p, int Level, DOCINFO *info)
     return p->doc != NULL;
 }
 
-long StartPagePrinter(Printer *p) { return p->doc != NULL; }
+int StartPagePrinter(Printer *p) { return p->doc != NULL; }
 
-long EndPagePrinter(Printer *p) { return p->doc != NULL; }
+int EndPagePrinter(Printer *p) { return p->doc != NULL; }
 
-long WritePrinter(Printer *p, void *data, int count, int *written)
+int WritePrinter(Printer *p, void *data, int count, int *written)
 {
     if (!p->doc) {
         errno = 6; /* ERROR_INVALID_HANDLE */
@@ -54,14 +54,14 @@ long WritePrinter(Printer *p, void *data, int count, int *written)
     return *written == count;
 }
 
-long EndDocPrinter(Printer *p)
+int EndDocPrinter(Printer *p)
 {
-    long ok = p->doc && fclose(p->doc) == 0;
+    int ok = p->doc && fclose(p->doc) == 0;
     p->doc = NULL;
     return ok;
 }
 
-long ClosePrinter(Printer *p)
+int ClosePrinter(Printer *p)
 {
     free(p);
     return 1;
